@@ -49,6 +49,7 @@ public class WheelControl : MonoBehaviour {
 					// Sign is flipped so forward input turns the wheel the forward way.
 					jm.targetVelocity = -dir * accelSpeed;
 					hingeJoint.motor = jm;
+					hingeJoint.useMotor = true;
 				} else {
 					hingeJoint.useMotor = false;
 				}
