@@ -100,7 +100,7 @@ public static class Scenes {
 		tc.eject = Button("EjectButton", 1, 0.85f, 0.75f);
 		Button("PauseButton", 2, 0.05f, 0.95f);
 		Button("RestartButton", 3, 0.15f, 0.95f);
-		tc.grab = Button("GrabButton", 0, 0.85f, 0.55f);
+		tc.grab = Button("GrabButton", 0, 0.7f, 0.55f);
 		tc.dpadR = Obj("DpadR", 0.85f, 0.25f);
 		tc.dpadL = Obj("DpadL", 0.15f, 0.25f);
 		tc.dpadLrag = Obj("DpadLrag", 0.15f, 0.25f);

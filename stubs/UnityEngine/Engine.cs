@@ -70,6 +70,7 @@ namespace UnityEngine {
 			Input.EndFrame();
 		}
 
+		// Starts the scripts of active objects not yet started, with those their Start makes.
 		public static void Start() {
 			for (;;) {
 				List<MonoBehaviour> todo = Scripts().FindAll(b => !b.started && b.enabled);

@@ -59,7 +59,7 @@ namespace UnityEngine {
 			get {
 				double m12 = 2 * (y * z - w * x);
 				double ax = Math.Asin(Math.Max(-1, Math.Min(1, -m12))), ay, az = 0;
-				if (Math.Abs(m12) < 0.9999) {
+				if (Math.Abs(m12) < 0.999999) {
 					ay = Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
 					az = Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
 				} else {
@@ -105,6 +105,6 @@ namespace UnityEngine {
 			if (d < 0) d += 360;
 			return d > 180 ? d - 360 : d;
 		}
-		internal static string Text(float f) { return (f + 0f).ToString("0.##", CultureInfo.InvariantCulture); }
+		internal static string Text(float f) { return ((float)Math.Round(f, 2) + 0f).ToString("0.##", CultureInfo.InvariantCulture); }
 	}
 }
