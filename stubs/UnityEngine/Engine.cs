@@ -175,7 +175,8 @@ namespace UnityEngine {
 		}
 
 		static void Kill(Object o) {
-			if (o.destroyed) return;
+			// A transform goes only with its object.
+			if (o.destroyed || o is Transform) return;
 			GameObject g = o as GameObject;
 			Component c = o as Component;
 			if (g != null) {
@@ -183,10 +184,8 @@ namespace UnityEngine {
 				foreach (Component k in g.components) k.destroyed = true;
 				g.transform.SetParent(null);
 				objects.Remove(g);
-			} else if (c != null && !(c is Transform)) {
-				c.gameObject.components.Remove(c);
 			} else if (c != null) {
-				return;
+				c.gameObject.components.Remove(c);
 			}
 			o.destroyed = true;
 		}
