@@ -125,13 +125,13 @@ public static class Host {
 	static void Show (string name) {
 		if (name != null && !Engine.Objects().Any(g => g.name == name)) Console.WriteLine("no object " + name);
 		foreach (GameObject g in Engine.Objects()) {
+			if (name == null ? !g.activeInHierarchy : g.name != name) continue;
 			Transform t = g.transform;
 			Component[] cs = g.GetComponents(typeof(Component)).Where(c => !(c is Transform)).ToArray();
 			if (name == null) {
-				if (g.activeInHierarchy) Console.WriteLine(g.name + " " + t.position + " " + string.Join(" ", cs.Select(c => c.GetType().Name)));
+				Console.WriteLine(g.name + " " + t.position + " " + string.Join(" ", cs.Select(c => c.GetType().Name)));
 				continue;
 			}
-			if (g.name != name) continue;
 			Console.WriteLine(g.name + (g.activeInHierarchy ? "" : " (inactive)") + " tag " + g.tag + " pos " + t.position
 				+ " rot " + t.rotation + " scale " + t.localScale + " parent " + V(t.parent));
 			foreach (Component c in cs) {
