@@ -7,6 +7,7 @@ using UnityEngine;
 public class TouchLeft : MonoBehaviour {
 	private bool lastSetting;
 	private int finger = -1;
+	private Touch touch;
 
 	void Update () {
 		try {
@@ -35,6 +36,10 @@ public class TouchLeft : MonoBehaviour {
 						finger = tn.fingerId;
 					}
 				}
+				// GetTouch takes an index, not a finger id, so the claimed finger's touch is kept here.
+				if(tn.fingerId == finger) {
+					touch = tn;
+				}
 			}
 		}
 		else
@@ -45,7 +50,7 @@ public class TouchLeft : MonoBehaviour {
 	
 	void doTouchEnd() {
 		if(finger > -1 ) {
-			if(Input.GetTouch(finger).phase == TouchPhase.Ended) {
+			if(touch.phase == TouchPhase.Ended) {
 				finger = -1;
 			}
 		}
@@ -59,7 +64,7 @@ public class TouchLeft : MonoBehaviour {
 		if(finger > -1 ) {
 			// The texture position is in 0..1 screen units, so scaling it by Screen.height gives
 			// its centre line in pixels.
-			if(Input.GetTouch(finger).position.y > transform.position.y*Screen.height){
+			if(touch.position.y > transform.position.y*Screen.height){
 				Globals.kUp = true;
 				Globals.kDown = false;
 			}
@@ -78,11 +83,11 @@ public class TouchLeft : MonoBehaviour {
 		if(finger > -1 ) {
 			// Ragdoll mode leaves a dead band of 8% of screen height each way. On a 1000 px screen
 			// with the texture at 0.5, above 580 means up and below 420 means down.
-			if(Input.GetTouch(finger).position.y > transform.position.y*Screen.height+Screen.height*0.08f){
+			if(touch.position.y > transform.position.y*Screen.height+Screen.height*0.08f){
 				Globals.kUp = true;
 				Globals.kDown = false;
 			}
-			else if(Input.GetTouch(finger).position.y < transform.position.y*Screen.height-Screen.height*0.08f) {
+			else if(touch.position.y < transform.position.y*Screen.height-Screen.height*0.08f) {
 				Globals.kUp = false;
 				Globals.kDown = true;
 			}
@@ -92,12 +97,12 @@ public class TouchLeft : MonoBehaviour {
 			
 				// Left and right are only read inside the vertical dead band, with a margin of 5%
 				// of screen width.
-				if(Input.GetTouch(finger).position.x < transform.position.x*Screen.width-Screen.width*0.05f) {
-					Debug.Log(Input.GetTouch(finger).position.x);
+				if(touch.position.x < transform.position.x*Screen.width-Screen.width*0.05f) {
+					Debug.Log(touch.position.x);
 					Globals.kLeft = true;
 					Globals.kRight = false;
 				}
-				else if(Input.GetTouch(finger).position.x > transform.position.x*Screen.width+Screen.width*0.05f) {
+				else if(touch.position.x > transform.position.x*Screen.width+Screen.width*0.05f) {
 					Globals.kLeft = false;
 					Globals.kRight = true;
 				}

@@ -6,6 +6,7 @@ using UnityEngine;
 public class TouchRight : MonoBehaviour {
 		
 	private int finger = -1;
+	private Touch touch;
 
 	void Update () {
 		try {
@@ -24,6 +25,10 @@ public class TouchRight : MonoBehaviour {
 						finger = tn.fingerId;
 					}
 				}
+				// GetTouch takes an index, not a finger id, so the claimed finger's touch is kept here.
+				if(tn.fingerId == finger) {
+					touch = tn;
+				}
 			}
 		}
 		else
@@ -34,7 +39,7 @@ public class TouchRight : MonoBehaviour {
 	
 	void doTouchEnd() {
 		if(finger > -1 ) {
-			if(Input.GetTouch(finger).phase == TouchPhase.Ended) {
+			if(touch.phase == TouchPhase.Ended) {
 				finger = -1;
 			}
 		}
@@ -48,8 +53,8 @@ public class TouchRight : MonoBehaviour {
 		if(finger > -1 ) {
 			// Splits at the texture's x in pixels, with no dead band, so a held finger always
 			// steers one way.
-			if(Input.GetTouch(finger).position.x < transform.position.x*Screen.width){
-				Debug.Log(Input.GetTouch(finger).position.x );
+			if(touch.position.x < transform.position.x*Screen.width){
+				Debug.Log(touch.position.x );
 				Globals.kLeft = true;
 				Globals.kRight = false;
 			}

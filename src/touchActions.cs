@@ -7,6 +7,7 @@ public class TouchActions : MonoBehaviour {
 	
 	public int id;
 	private int finger = -1; //unclaimed
+	private Touch touch;
     
 	private void Update () {
 		// Errors from touches are swallowed so a bad frame never stops input.
@@ -24,6 +25,8 @@ public class TouchActions : MonoBehaviour {
 				if (t.phase == TouchPhase.Began && touchRect(t)) {
 					finger = t.fingerId; //claim
 				}
+				// GetTouch takes an index, not a finger id, so the claimed finger's touch is kept here.
+				if (t.fingerId == finger) touch = t;
 			}
 		} else {
 			finger = -1;
@@ -32,8 +35,7 @@ public class TouchActions : MonoBehaviour {
 	
 	private void doTouchEnd () {
 		if (finger > -1) {
-			// GetTouch takes an index, so this assumes it matches the finger id.
-			if (Input.GetTouch(finger).phase == TouchPhase.Ended) {
+			if (touch.phase == TouchPhase.Ended) {
 				finger = -1;
 			}
 		}

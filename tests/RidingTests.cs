@@ -72,6 +72,16 @@ public class RidingTests : Play {
 		Assert.True(Globals.kUp && !Globals.kDown && !Globals.kLeft);
 	}
 
+	// Finger ids stop matching touch indexes once an earlier finger lifts.
+	[Fact]
+	public void ClaimedFingersAreFollowedByIdAfterAnotherLifts () {
+		Start("Level");
+		Do("touch 0 began 500 500", "touch 1 began 150 200", "touch 2 began 800 250", "touch 3 began 850 550", "step");
+		Assert.True(Globals.kDown && Globals.kLeft && Globals.kAction);
+		Do("touch 0 ended 500 500", "step", "touch 1 moved 150 300", "touch 2 moved 900 250", "touch 3 ended 850 550", "step");
+		Assert.True(Globals.kUp && Globals.kRight && !Globals.kAction);
+	}
+
 	[Fact]
 	public void FingerThatBeganOutsideARingIsNotClaimed () {
 		Start("Level");
