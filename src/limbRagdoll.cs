@@ -74,7 +74,8 @@ public class LimbRagdoll : MonoBehaviour {
 		
 		// A broken hinge is destroyed by the physics engine, leaving rj null.
 		if (rj == null) { //JOINT BROKEN
-			if (Globals.SETblood && bloodPart != null) {
+			// Blood exists only if limbJoin made it; a limb without a hinge has none.
+			if (bp != null) {
 				bp.SetActive(true);
 				if (conLimb != null) {
 					bp2.SetActive(true);

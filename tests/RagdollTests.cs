@@ -68,7 +68,7 @@ public class RagdollTests : Play {
 		Assert.Null(Any("Shin"));
 		GameObject[] parts = Engine.Objects().Where(g => g.name == "LimbPart").ToArray();
 		Assert.Equal(2, parts.Length);
-		Assert.True(parts.All(p => p.tag == "PlayerJoint" && p.renderer.material.name == "Skin"));
+		Assert.True(parts.All(p => p.tag == "PlayerJoint" && p.renderer.material.name == "Skin (Instance)"));
 		Assert.NotNull(Any("BloodExplode"));
 		Do("step");
 		Assert.DoesNotContain(Hinges("Foot"), j => j.connectedBody == null);
@@ -91,6 +91,15 @@ public class RagdollTests : Play {
 		SpringJoint pin = Get<SpringJoint>("Hand");
 		Assert.True(pin.connectedBody == Get<Rigidbody>("SpikeBall") && pin.spring == 50 && pin.maxDistance == 0 && pin.breakForce == 1);
 		Assert.DoesNotContain(Hinges("Hand"), j => j.connectedBody == Get<Rigidbody>("Torso"));
+	}
+
+	[Fact]
+	public void LimbWithoutAHingeHasNoBloodToShow () {
+		Start("Level");
+		LimbRagdoll root = Host.Find("Hip").AddComponent<LimbRagdoll>();
+		root.hasHinge = false;
+		root.bloodPart = Get<LimbRagdoll>("Torso").bloodPart;
+		Assert.DoesNotContain("Exception", Do("step 2"));
 	}
 
 	[Fact]
