@@ -40,6 +40,8 @@ public class WheelControl : MonoBehaviour {
 			// Braking holds the motor at zero speed and uses the braking material.
 			if (braking) {
 				jm.targetVelocity = 0;
+				// A free-spinning motor never slows the wheel, so braking turns free spin off.
+				jm.freeSpin = false;
 				hingeJoint.motor = jm;
 				hingeJoint.useMotor = true;
 				collider.material = brMat;
@@ -48,6 +50,7 @@ public class WheelControl : MonoBehaviour {
 				if (dir != 0) {
 					// Sign is flipped so forward input turns the wheel the forward way.
 					jm.targetVelocity = -dir * accelSpeed;
+					jm.freeSpin = true;
 					hingeJoint.motor = jm;
 					hingeJoint.useMotor = true;
 				} else {
