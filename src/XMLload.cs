@@ -219,6 +219,21 @@ public class XMLload : MonoBehaviour {
 			case "orange" :
 				temp = matOrange;
 				break;
+			case "pink" :
+				temp = matPink;
+				break;
+			case "purple" :
+				temp = matPurple;
+				break;
+			case "red" :
+				temp = matRed;
+				break;
+			case "white" :
+				temp = matWhite;
+				break;
+			case "yellow" :
+				temp = matYellow;
+				break;
 			default :
 				
 				break;

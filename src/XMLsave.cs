@@ -122,8 +122,45 @@ public class XMLsave : MonoBehaviour {
 		string temp = "defBlue";
 
 		switch (n) {
+			case "Blac":
+				temp = "black";
+				break;
+			case "Blue":
+				temp = "blue";
+				break;
+			case "Brow":
+				temp = "brown";
+				break;
+			case "Gree":
+				temp = "green";
+				break;
+			case "Ligh":
+				temp = "lightpink";
+				break;
+			case "Mint":
+				temp = "minty";
+				break;
+			case "Navy":
+				temp = "navy";
+				break;
 			case "Oran":
 				temp = "orange";
+				break;
+			case "Pink":
+				temp = "pink";
+				break;
+			case "Purp":
+				temp = "purple";
+				break;
+			// The material reads as "Red (Instance)", so the prefix keeps the space.
+			case "Red ":
+				temp = "red";
+				break;
+			case "Whit":
+				temp = "white";
+				break;
+			case "Yell":
+				temp = "yellow";
 				break;
 			default :
 				

@@ -17,7 +17,7 @@ public class LevelFileTests : Play {
 		Assert.Equal(new Vector3(3, 4, 0), GameObject.FindWithTag("Vehicle").transform.position);
 		Transform block = GameObject.FindWithTag("Rect").transform;
 		Assert.Equal("(5, 1, 0) (0, 0, 30) (4, 2, 1)", block.position + " " + block.rotation + " " + block.localScale);
-		Assert.Equal("Brown", block.gameObject.renderer.material.name);
+		Assert.Equal("Brown (Instance)", block.gameObject.renderer.material.name);
 		GameObject[] balls = GameObject.FindGameObjectsWithTag("Ball");
 		Assert.Equal(new Vector3(2, 2, 0.7f), balls[0].transform.localScale);
 		Assert.True(balls[0].rigidbody.isKinematic);
@@ -39,7 +39,7 @@ public class LevelFileTests : Play {
 
 	[Fact]
 	public void SaveWritesTheLevelAsItIsNow () {
-		Start("Level", LevelXml.Replace("</LevelBlocks>", @"<Block type=""rect"" x=""7"" y=""2"" r=""45"" w=""3"" h=""1"" />
+		Start("Level", LevelXml.Replace("</LevelBlocks>", @"<Block type=""rect"" x=""7"" y=""2"" r=""45"" w=""3"" h=""1"" color=""red"" />
 			<Mine x=""40"" y=""0"" pow=""80"" frozen=""1"" hasTrigger=""0"" /></LevelBlocks>"));
 		Do("move Hip 35 0", "enter Mine Hip", "step");
 		string before = Snapshot();
@@ -67,6 +67,6 @@ public class LevelFileTests : Play {
 		Assert.False(ball.rigidbody.isKinematic);
 		Assert.Equal(0, ((Booster)GameObject.FindWithTag("Booster").GetComponent("Booster")).pushPower);
 		GameObject[] rects = GameObject.FindGameObjectsWithTag("Rect");
-		Assert.Equal(new[] { "DefBlue", "Navy" }, rects.Select(r => r.renderer.material.name));
+		Assert.Equal(new[] { "Purple (Instance)", "Navy (Instance)" }, rects.Select(r => r.renderer.material.name));
 	}
 }

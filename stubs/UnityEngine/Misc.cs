@@ -28,7 +28,18 @@ namespace UnityEngine {
 	}
 
 	public class Renderer : Component {
-		public Material material;
+		Material mat;
+
+		/// <summary>
+		/// Read, it is this renderer's own copy, named after the one set with " (Instance)" added.
+		/// </summary>
+		public Material material {
+			get {
+				if (mat && !mat.name.EndsWith(" (Instance)")) mat = new Material(mat.name + " (Instance)");
+				return mat;
+			}
+			set { mat = value; }
+		}
 	}
 
 	public class TextMesh : Component {
