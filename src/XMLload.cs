@@ -64,12 +64,12 @@ public class XMLload : MonoBehaviour {
                         // culture, matching how XMLsave wrote them.
                         float.TryParse(xr["x"], out X);
                         float.TryParse(xr["y"], out Y);
-                        tempO = (GameObject)Instantiate(pChar, new Vector3(X, Y, 0.0f), Quaternion.Euler(0.0f, 0.0f, 0.0f));
+                        tempO = (GameObject)Instantiate(pChar, new Vector3(X, Y, 0.0f), Quaternion.identity);
                         // XMLsave finds the player by the Character tag.
                         tempO.tag = "Character";
                         lc.playerPos = tempO.transform;
                         // The bike spawns at the same point as the rider.
-                        tempO = (GameObject)Instantiate(pBike, new Vector3(X, Y, 0.0f), Quaternion.Euler(0.0f, 0.0f, 0.0f));
+                        tempO = (GameObject)Instantiate(pBike, new Vector3(X, Y, 0.0f), Quaternion.identity);
                         tempO.tag = "Vehicle";
                         
                         // Needs an object tagged MainCamera in the scene.
@@ -155,7 +155,7 @@ public class XMLload : MonoBehaviour {
                         float.TryParse(xr["y"], out Y);
                         float.TryParse(xr["hasTrigger"], out TRIGGER);
                         
-                        tempO = (GameObject)Instantiate(mineP, new Vector3(X, Y, 0.0f), Quaternion.Euler(0.0f, 0.0f, 0.0f));
+                        tempO = (GameObject)Instantiate(mineP, new Vector3(X, Y, 0.0f), Quaternion.identity);
 						Mine tempM = (Mine)tempO.GetComponent("Mine");
 						tempO.tag = "Mine";
 						tempO.name = "Mine";
