@@ -7,17 +7,17 @@ public class DeathZone : MonoBehaviour {
 	/// also be snapped for it.
 	/// </summary>
 	void OnTriggerEnter(Collider obj) { 
-		if((obj.GetComponent(typeof(LimbRagdoll)))) {
+		if(obj.GetComponent(typeof(LimbRagdoll))) {
 			LimbRagdoll lr = (LimbRagdoll)obj.GetComponent(typeof(LimbRagdoll));
 			lr.Stab();
 		}
 	
-		else if((obj.GetComponent(typeof(WheelControl)))) {
+		else if(obj.GetComponent(typeof(WheelControl))) {
 			WheelControl wc = (WheelControl) obj.GetComponent(typeof(WheelControl));
 			wc.Snap();
 		}
 		
-		if((obj.GetComponent(typeof(VehicleAttach)))) {
+		if(obj.GetComponent(typeof(VehicleAttach))) {
 			VehicleAttach va = (VehicleAttach)obj.GetComponent(typeof(VehicleAttach));
 			va.Snap();
 		}

@@ -14,8 +14,7 @@ public class TiltControl : MonoBehaviour {
 	private void FixedUpdate () {
 		if (Globals.driving) {
 			if (Globals.kRight) {
-				Vector3 carAngle = rigidbody.angularVelocity;
-				if (carAngle.z > -maxSpeed) {
+				if (rigidbody.angularVelocity.z > -maxSpeed) {
 					rigidbody.AddTorque(Vector3.forward * -rotSpeed);
 				}
 			} else if (Globals.kLeft) {

@@ -28,7 +28,7 @@ public class TriggerZone : MonoBehaviour {
 	void DoTriggers() {
 		foreach (GameObject o in objs) {
 			// Every entry in objs must carry a TriggerAction, or the call below fails.
-			TriggerAction targ = o.gameObject.GetComponent("TriggerAction") as TriggerAction;
+			TriggerAction targ = o.GetComponent("TriggerAction") as TriggerAction;
 			targ.OnAction();
 		}
 		triggered = true;
