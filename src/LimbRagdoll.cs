@@ -28,8 +28,6 @@ public class LimbRagdoll : MonoBehaviour {
 	public bool isReliant;
 	public HingeJoint relyOn;
 	
-	SpringJoint sj;
-	
 	private void Start () {
 		if (hasHinge) {
 			// Limits and targets are relative to the starting angle between the limbs, so a limb

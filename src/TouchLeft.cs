@@ -5,7 +5,6 @@ using UnityEngine;
 /// kLeft and kRight. Keyboard axes take over when no finger is held.
 /// </summary>
 public class TouchLeft : MonoBehaviour {
-	private bool lastSetting;
 	private int finger = -1;
 	private Touch touch;
 

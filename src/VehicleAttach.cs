@@ -8,8 +8,6 @@ public class VehicleAttach : MonoBehaviour {
 	public bool hasGrabPart;
 	public int limbNo;
 	
-	private Vector3 limbPos;
-	private Vector3 limbRot;
 	private VehicleInfo vehInfo;
 	private HingeJoint vj;
 	private Rigidbody grabPart;
